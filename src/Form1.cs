@@ -605,7 +605,7 @@ namespace Website_Blocker
 				}
 				this.Close();
 			}
-			else if (error == 13)
+			else if (error == -13)
 			{
 				antiSpyware = true;
 				MessageBox.Show("You are running Anti-Spyware Protection, \nplease allow Website-Blocker to make changes to your host file", "Website-Blocker", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
