@@ -1,20 +1,13 @@
-using System;
-using System.Drawing;
-using System.Windows.Forms;
-
 namespace Website_Blocker
 {
 	/// <summary>
 	/// Shown on each add until its box is ticked: blocking takes effect in a browser that is reopened.
 	/// </summary>
-	public class BrowserWarning : System.Windows.Forms.Form
+	public class BrowserWarning : MessageDialog
 	{
-		private System.Windows.Forms.Label lblMessage;
-		private System.Windows.Forms.Button btnOK;
 		private System.Windows.Forms.CheckBox chkDontShow;
-		private System.ComponentModel.Container components = null;
 
-		public BrowserWarning()
+		public BrowserWarning() : base("Please close and reopen your web browser for newly blocked sites to take effect.")
 		{
 			InitializeComponent();
 		}
@@ -30,21 +23,6 @@ namespace Website_Blocker
 			}
 		}
 
-		/// <summary>
-		/// Clean up any resources being used.
-		/// </summary>
-		protected override void Dispose( bool disposing )
-		{
-			if( disposing )
-			{
-				if (components != null) 
-				{
-					components.Dispose();
-				}
-			}
-			base.Dispose( disposing );
-		}
-
 		#region Windows Form Designer generated code
 		/// <summary>
 		/// Required method for Designer support - do not modify
@@ -52,18 +30,8 @@ namespace Website_Blocker
 		/// </summary>
 		private void InitializeComponent()
 		{
-			this.lblMessage = new System.Windows.Forms.Label();
-			this.btnOK = new System.Windows.Forms.Button();
 			this.chkDontShow = new System.Windows.Forms.CheckBox();
 			this.SuspendLayout();
-			// 
-			// lblMessage
-			// 
-			this.lblMessage.Location = new System.Drawing.Point(16, 16);
-			this.lblMessage.Name = "lblMessage";
-			this.lblMessage.Size = new System.Drawing.Size(264, 48);
-			this.lblMessage.TabIndex = 0;
-			this.lblMessage.Text = "Please close and reopen your web browser for newly blocked sites to take effect.";
 			// 
 			// chkDontShow
 			// 
@@ -76,26 +44,13 @@ namespace Website_Blocker
 			// 
 			// btnOK
 			// 
-			this.btnOK.DialogResult = System.Windows.Forms.DialogResult.OK;
-			this.btnOK.FlatStyle = System.Windows.Forms.FlatStyle.System;
 			this.btnOK.Location = new System.Drawing.Point(112, 104);
-			this.btnOK.Name = "btnOK";
-			this.btnOK.TabIndex = 2;
-			this.btnOK.Text = "OK";
 			// 
 			// BrowserWarning
 			// 
-			this.AcceptButton = this.btnOK;
-			this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);
 			this.ClientSize = new System.Drawing.Size(296, 138);
-			this.Controls.Add(this.btnOK);
 			this.Controls.Add(this.chkDontShow);
-			this.Controls.Add(this.lblMessage);
-			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;
-			this.MaximizeBox = false;
 			this.Name = "BrowserWarning";
-			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
-			this.Text = "Website-Blocker";
 			this.ResumeLayout(false);
 
 		}
