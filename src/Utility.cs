@@ -193,7 +193,7 @@ namespace Website_Blocker
 			for(int i = 0; i < sites.Count; i++)
 			{
 				Site site = (Site)sites[i];
-				string siteKey = KeyPath + @"\Sites\" + i;
+				string siteKey = @"HKEY_LOCAL_MACHINE\" + SitesName + @"\" + i;
 				Registry.SetValue(siteKey, "Url", site.Url);
 				Registry.SetValue(siteKey, "Enabled", site.Enabled);
 				Registry.SetValue(siteKey, "SubDomains", site.SubDomains);
