@@ -550,7 +550,7 @@ namespace Website_Blocker
 			// see Buy.
 			this.Menu = null;
 
-			sites = new ArrayList();
+			sites = Utility.GetSites();
 			bool act = Utility.Activated();
 
 			bool purchased = false;

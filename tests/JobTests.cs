@@ -220,6 +220,9 @@ namespace Website_Blocker.Tests
 			Add("news.org");
 			Press("btnUnblock", 0);
 			form.Close();
+			// Closing at the password prompt keeps the stored list.
+			StartActivated();
+			form.Close();
 			SignIn();
 			ListView list = Get<ListView>("lstWebSites");
 			Assert.Equal(2, list.Items.Count);
