@@ -17,14 +17,14 @@ namespace Website_Blocker.Tests
 	/// Each test starts on an empty program key and a temporary hosts file, which DataBasePath
 	/// points at. The test command keeps the whole registry in a temporary folder.
 	/// </summary>
-	public class JobTests : IDisposable
+	public class WebsiteBlockerTests : IDisposable
 	{
 		private const string Localhost = "127.0.0.1 localhost";
 		private string folder;
 		private string hosts;
 		private Form1 form;
 
-		public JobTests()
+		public WebsiteBlockerTests()
 		{
 			Utility.CleanRegistry();
 			folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
